@@ -110,6 +110,7 @@ public class DestinationPoint : MonoBehaviour {
 				gpm.radialProgressBar.SetActive (false);
 				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
+				GameConstants.secondObjectiveCleared = true;
 			} else {
 
 				if (GameConstants.activeCharacter == 1) {
@@ -539,7 +540,7 @@ public class DestinationPoint : MonoBehaviour {
 		}
 		else if(GameConstants.activeLevel == 3)
 		{
-			if (GameConstants.firstObjectiveCleared) {
+			if (GameConstants.secondObjectiveCleared) {
 				gpm.dialogScript.scaleUp ("Now Deliver the Third Delivery");
 			} else {
 				gpm.dialogScript.scaleUp ("Now Deliver the Second Delivery");
