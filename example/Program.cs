@@ -13,8 +13,7 @@ var vehicle = scene.vehicle;
 var collider = vehicle.GetComponent<Collider>();
 void Say(string what) => Console.WriteLine($"[{Time.time,6:0.00}s] {what}");
 
-var watched = typeof(LevelManager).GetFields().Where(f => f.FieldType == typeof(GameObject)).Select(f => (GameObject)f.GetValue(scene.lm))
-	.Concat(scene.lm.levels).Concat(scene.stops)
+var watched = scene.cutScenes.Values.Concat(scene.lm.levels).Concat(scene.stops)
 	.Concat(new[] { vehicle, gpm.fadeScreen, gpm.radialProgressBar, gpm.dialogScript.gameObject, gpm.levelCompleteScreen, gpm.levelFailScreen })
 	.ToDictionary(o => o, o => o.activeSelf);
 string text = null;

@@ -1,6 +1,7 @@
 // The host's part, which Unity does from the game scene: builds the objects of a level scene and wires them as the
 // inspector would, keeps the direction arrows on the vehicle, and reports the vehicle in a stop as the physics engine would.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +13,8 @@ public class Scene
 	public readonly LevelManager lm;
 	public readonly GameObject vehicle;
 	public readonly GameObject[] stops;
+	// LevelManager's cutscenes, by field name.
+	public readonly Dictionary<string, GameObject> cutScenes = new Dictionary<string, GameObject>();
 	// Called after each frame, for whoever watches the scene.
 	public Action afterFrame = () => { };
 
@@ -22,7 +25,12 @@ public class Scene
 		lm = Add<LevelManager>("levelManager");
 		foreach (object script in new object[] { gpm, lm })
 			foreach (var field in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)))
-				field.SetValue(script, Inactive(field.Name));
+			{
+				var gameObject = Inactive(field.Name);
+				field.SetValue(script, gameObject);
+				if (script == lm)
+					cutScenes[field.Name] = gameObject;
+			}
 		lm.gpm = gpm;
 		lm.testMode = true;
 		lm.level = level;

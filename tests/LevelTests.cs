@@ -236,7 +236,7 @@ public class LevelTests
 	public void ObjectiveChainShowsEachStopsOwnCutsceneAndMessageThenCompletes(int level, int character, string cutscenes, string messages)
 	{
 		var scene = Play(level, character);
-		var shown = cutscenes.Split(' ').Select(name => (GameObject)typeof(LevelManager).GetField(name).GetValue(scene.lm)).ToArray();
+		var shown = cutscenes.Split(' ').Select(name => scene.cutScenes[name]).ToArray();
 		var said = messages.Split('|');
 		for (int i = 0; i < scene.stops.Length; i++)
 		{
