@@ -42,8 +42,10 @@ public class DestinationPoint : MonoBehaviour {
 
 	public void OnTriggerExit(Collider other)
 	{
-		gpm.radialProgressBar.SetActive (false);
-		gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+		if (other.gameObject.tag == "Player") {
+			gpm.radialProgressBar.SetActive (false);
+			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+		}
 	}
 
 	public void startFade(){
@@ -170,6 +172,7 @@ public class DestinationPoint : MonoBehaviour {
 				gpm.radialProgressBar.SetActive (false);
 				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
+				GameConstants.secondObjectiveCleared = true;
 			} else {
 
 				if (GameConstants.activeCharacter == 1) {
@@ -555,7 +558,7 @@ public class DestinationPoint : MonoBehaviour {
 				gpm.dialogScript.scaleUp("Now Deliver the Second Delivery");
 			}else if(GameConstants.firstObjectiveCleared)
 			{
-				gpm.dialogScript.scaleUp("Now Deliver the Second Delivery");
+				gpm.dialogScript.scaleUp("Collect new Pizza Delivery from nearest Pizza Shop and Deliver it");
 			}
 		}
 		else if(GameConstants.activeLevel == 6)

@@ -196,6 +196,7 @@ public class LevelTests
 
 		var car = scene.vehicle.GetComponent<Collider>();
 		scene.RunUntil(() => false, () => stop.OnTriggerStay(car), 5);
+		stop.OnTriggerExit(traffic);
 		Assert.InRange(scene.gpm.loadingBar.fillAmount, 0.49f, 0.51f);
 		Assert.True(scene.gpm.radialProgressBar.activeSelf);
 		stop.OnTriggerExit(car);
@@ -228,7 +229,7 @@ public class LevelTests
 	[InlineData(3, 1, "level3cutSceneEnd level3cutSceneEnd2 level3cutSceneEnd3",
 		"Now Deliver the Second Delivery|Now Deliver the Third Delivery")]
 	[InlineData(6, 1, "level6cutSceneEnd level6cutSceneEnd2 level6cutSceneEnd3",
-		"Now Deliver the Second Delivery|Now Deliver the Second Delivery")]
+		"Collect new Pizza Delivery from nearest Pizza Shop and Deliver it|Now Deliver the Second Delivery")]
 	[InlineData(7, 2, "level7cutSceneEndBike level7cutSceneEndBike2 level7cutSceneEndBike3 level7cutSceneEndBike4",
 		"Now Delivery the Second Delivery|Collect new Pizza Delivery from nearest Pizza Shop and Deliver it|Collect new Pizza Delivery from nearest Pizza Shop and Deliver it")]
 	[InlineData(8, 2, "level8cutSceneEndBike level8cutSceneEndBike2 level8cutSceneEndBike3 level8cutSceneEndBike4 level8cutSceneEndBike5",
