@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class DestinationPoint : MonoBehaviour {
 	public GamePlayManager gpm;
@@ -12,16 +11,16 @@ public class DestinationPoint : MonoBehaviour {
 	bool endTimeCheck;
 	// Use this for initialization
 	void Start () {
-		gpm.arrow.GetComponent<MyLookAt>().target = this.transform.gameObject.transform;
-		gpm.arrowBike.GetComponent<MyLookAt>().target = this.transform.gameObject.transform;
+		gpm.arrow.GetComponent<MyLookAt>().target = this.transform;
+		gpm.arrowBike.GetComponent<MyLookAt>().target = this.transform;
 	}
 
 	public void OnTriggerStay(Collider other)
 	{
 		if (this.gameObject.tag == "Start" && other.gameObject.tag == "Player") {
 			gpm.radialProgressBar.SetActive (true);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount += Time.deltaTime * 0.1f;
-			if (gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount >= 1) {
+			gpm.loadingBar.fillAmount += Time.deltaTime * 0.1f;
+			if (gpm.loadingBar.fillAmount >= 1) {
 				gpm.fadeIn (1.5f);
 				Invoke ("startDeliveryScene", 1.3f);
 				this.gameObject.SetActive (false);
@@ -30,8 +29,8 @@ public class DestinationPoint : MonoBehaviour {
 
 		if (this.gameObject.tag == "End" && other.gameObject.tag == "Player") {
 			gpm.radialProgressBar.SetActive (true);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount += Time.deltaTime * 0.1f;
-			if (gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount >= 1 && !endTimeCheck) {
+			gpm.loadingBar.fillAmount += Time.deltaTime * 0.1f;
+			if (gpm.loadingBar.fillAmount >= 1 && !endTimeCheck) {
 				endTimeCheck = true;
 				gpm.fadeIn (1.5f);
 				Invoke ("endScene", 1.3f);
@@ -44,7 +43,7 @@ public class DestinationPoint : MonoBehaviour {
 	{
 		if (other.gameObject.tag == "Player") {
 			gpm.radialProgressBar.SetActive (false);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+			gpm.loadingBar.fillAmount = 0f;
 		}
 	}
 
@@ -70,7 +69,7 @@ public class DestinationPoint : MonoBehaviour {
 				objHide.SetActive (false);
 			}
 			gpm.radialProgressBar.SetActive (false);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+			gpm.loadingBar.fillAmount = 0f;
 			Invoke ("startFade", 3.6f);
 		}
 
@@ -89,7 +88,7 @@ public class DestinationPoint : MonoBehaviour {
 				objHide.SetActive (false);
 			}
 			gpm.radialProgressBar.SetActive (false);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+			gpm.loadingBar.fillAmount = 0f;
 			Invoke ("startFade", 3.6f);
 		}
 
@@ -110,7 +109,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.secondObjectiveCleared = true;
 			} else {
@@ -129,7 +128,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.firstObjectiveCleared = true;
 			}
@@ -150,7 +149,7 @@ public class DestinationPoint : MonoBehaviour {
 				objHide.SetActive (false);
 			}
 			gpm.radialProgressBar.SetActive (false);
-			gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+			gpm.loadingBar.fillAmount = 0f;
 			Invoke ("startFade", 3.6f);
 		}
 
@@ -170,7 +169,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.secondObjectiveCleared = true;
 			} else {
@@ -189,7 +188,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.firstObjectiveCleared = true;
 			}
@@ -211,7 +210,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				GameConstants.thirdObjectiveCleared = true;
 				Invoke ("startFade", 3.6f);
 			} else if(GameConstants.firstObjectiveCleared){
@@ -229,7 +228,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.secondObjectiveCleared = true;
 			}else{
@@ -247,7 +246,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.firstObjectiveCleared = true;
 			}
@@ -269,7 +268,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 			} else if (GameConstants.secondObjectiveCleared) {
 				if (GameConstants.activeCharacter == 1) {
@@ -286,7 +285,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				GameConstants.thirdObjectiveCleared = true;
 				Invoke ("startFade", 3.6f);
 			} else if(GameConstants.firstObjectiveCleared){
@@ -304,7 +303,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.secondObjectiveCleared = true;
 			}else{
@@ -322,7 +321,7 @@ public class DestinationPoint : MonoBehaviour {
 					objHide.SetActive (false);
 				}
 				gpm.radialProgressBar.SetActive (false);
-				gpm.loadingBar.gameObject.GetComponent<Image> ().fillAmount = 0f;
+				gpm.loadingBar.fillAmount = 0f;
 				Invoke ("startFade", 3.6f);
 				GameConstants.firstObjectiveCleared = true;
 			}
