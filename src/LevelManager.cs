@@ -187,14 +187,14 @@ public class LevelManager : MonoBehaviour
             case 9:
                 levels[8].SetActive(true);
 
-                gpm.player.transform.position = startingPoints[8].gameObject.transform.position;
-                gpm.player.transform.rotation = startingPoints[8].gameObject.transform.rotation;
+                gpm.player.transform.position = startingPoints[8].transform.position;
+                gpm.player.transform.rotation = startingPoints[8].transform.rotation;
                 break;
             case 10:
                 levels[9].SetActive(true);
 
-                gpm.player.transform.position = startingPoints[9].gameObject.transform.position;
-                gpm.player.transform.rotation = startingPoints[9].gameObject.transform.rotation;
+                gpm.player.transform.position = startingPoints[9].transform.position;
+                gpm.player.transform.rotation = startingPoints[9].transform.rotation;
                 break;
         }
     }
@@ -220,8 +220,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[0].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[0].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[0].transform.position;
+                    gpm.player.transform.rotation = startingPoints[0].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -231,8 +231,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[0].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[0].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[0].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[0].transform.rotation;
                 }
 
                 break;
@@ -246,8 +246,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[1].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[1].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[1].transform.position;
+                    gpm.player.transform.rotation = startingPoints[1].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -257,8 +257,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[1].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[1].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[1].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[1].transform.rotation;
                 }
 
                 break;
@@ -272,8 +272,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[2].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[2].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[2].transform.position;
+                    gpm.player.transform.rotation = startingPoints[2].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -283,8 +283,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[2].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[2].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[2].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[2].transform.rotation;
                 }
 
                 break;
@@ -298,8 +298,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[3].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[3].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[3].transform.position;
+                    gpm.player.transform.rotation = startingPoints[3].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -309,8 +309,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[3].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[3].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[3].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[3].transform.rotation;
                 }
 
                 break;
@@ -324,8 +324,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[4].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[4].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[4].transform.position;
+                    gpm.player.transform.rotation = startingPoints[4].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -335,8 +335,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[4].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[4].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[4].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[4].transform.rotation;
                 }
 
                 break;
@@ -350,8 +350,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[5].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[5].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[5].transform.position;
+                    gpm.player.transform.rotation = startingPoints[5].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -361,8 +361,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[5].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[5].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[5].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[5].transform.rotation;
                 }
 
                 break;
@@ -376,8 +376,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[6].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[6].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[6].transform.position;
+                    gpm.player.transform.rotation = startingPoints[6].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -387,8 +387,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[6].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[6].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[6].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[6].transform.rotation;
                 }
 
                 break;
@@ -402,8 +402,8 @@ public class LevelManager : MonoBehaviour
                     gpm.carControls.SetActive(true);
                     gpm.mainCam.SetActive(true);
 
-                    gpm.player.transform.position = startingPoints[7].gameObject.transform.position;
-                    gpm.player.transform.rotation = startingPoints[7].gameObject.transform.rotation;
+                    gpm.player.transform.position = startingPoints[7].transform.position;
+                    gpm.player.transform.rotation = startingPoints[7].transform.rotation;
                 }
                 else if (GameConstants.activeCharacter == 2)
                 {
@@ -413,8 +413,8 @@ public class LevelManager : MonoBehaviour
                     gpm.bikeCanvas.SetActive(true);
                     gpm.bikeCam.SetActive(true);
 
-                    gpm.pizzaBike.transform.position = startingPoints[7].gameObject.transform.position;
-                    gpm.pizzaBike.transform.rotation = startingPoints[7].gameObject.transform.rotation;
+                    gpm.pizzaBike.transform.position = startingPoints[7].transform.position;
+                    gpm.pizzaBike.transform.rotation = startingPoints[7].transform.rotation;
                 }
 
                 break;

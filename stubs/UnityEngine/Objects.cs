@@ -19,8 +19,6 @@ namespace UnityEngine
 			transform = AddComponent<Transform>();
 		}
 
-		public GameObject gameObject => this;
-
 		public void SetActive(bool value) => activeSelf = value;
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
